@@ -1,0 +1,8 @@
+using System;
+
+namespace caltevia.Common.Core.Logging;
+
+public interface ILogWrapper
+{
+    void Error(Exception ex);
+}
