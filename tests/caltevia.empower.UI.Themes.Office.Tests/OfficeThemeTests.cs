@@ -1,3 +1,8 @@
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
 using caltevia.Common.Core;
 using caltevia.empower.UI.Themes.Office.Contracts;
 using caltevia.empower.UI.Themes.Office.Model;
@@ -26,6 +31,21 @@ public class OfficeThemeTests
         Assert.Equal(SKINS_PATH_BASE + "/Black.xaml", ThemeRegister.GetTheme(new ThemeKey(OfficeColorScheme.Black)));
         Assert.Equal(SKINS_PATH_BASE + "/White.xaml", ThemeRegister.GetTheme(new ThemeKey(OfficeColorScheme.White, OfficeVersion.Office2016)));
         Assert.Equal(SKINS_PATH_BASE + "/Colorful.xaml", ThemeRegister.GetTheme(new ThemeKey(OfficeColorScheme.Blue)));
+    }
+
+    [Fact]
+    public void EveryRegisteredSkinIsCompiledIntoItsAssembly()
+    {
+        foreach (var scheme in new[] { OfficeColorScheme.Colorful, OfficeColorScheme.DarkGray, OfficeColorScheme.Black, OfficeColorScheme.White })
+        {
+            var path = ThemeRegister.GetTheme(new ThemeKey(scheme)).Split(";component/");
+            var assemblyName = path[0].TrimStart('/');
+            using var stream = Assembly.Load(assemblyName).GetManifestResourceStream(assemblyName + ".g.resources")!;
+            using var reader = new ResourceReader(stream);
+            var baml = Path.ChangeExtension(path[1].ToLowerInvariant().Replace(" ", "%20"), ".baml");
+
+            Assert.Contains(baml, reader.Cast<DictionaryEntry>().Select(entry => (string)entry.Key));
+        }
     }
 
     [Fact]
